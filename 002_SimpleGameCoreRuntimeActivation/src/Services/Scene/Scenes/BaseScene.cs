@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SimpleGameCore.Runtime.Services.Scene.Scenes
+{
+    /// <summary>
+    /// The root component of a scene that SceneService loads and finds.
+    /// </summary>
+    public abstract class BaseScene : MonoBehaviour
+    {
+    }
+}
