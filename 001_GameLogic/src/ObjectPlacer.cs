@@ -8,6 +8,7 @@ public class ObjectPlacer : MonoBehaviour
     [SerializeField] private GameObject _objectForPlace;
     [SerializeField] private int _skipObject = 2;
 
+    [ContextMenu("Place Objects")]
     private void PlaceObjects()
     {
         if (_objectForPlace != null)
@@ -38,6 +39,7 @@ public class ObjectPlacer : MonoBehaviour
     /// <summary>
     /// Clears every child's contents, one level deep.
     /// </summary>
+    [ContextMenu("Remove All")]
     private void RemoveAll()
     {
         for (int i = 0; i < transform.childCount; i++)

@@ -36,6 +36,11 @@ namespace Assets.GameLogic
 
         protected override void OnInitializeDone()
         {
+            if (GameSettings.Instance.ShowFPS)
+            {
+                GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<DevUIViewModel>();
+            }
+
             var sceneService = GameApplication.GetService<SimpleGameCore.Runtime.Services.Scene.SceneService>();
             // The menu loads only once the overlay has fully faded in, so the switch is hidden.
             GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<LoadingUIViewModel>().FadeIn(0.75f, () =>

@@ -1,10 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleGameCore.Injection;
-using SimpleGameCore.Updating;
-using SimpleGameCore.Collections;
-using SimpleGameCore.Actions;
 using UnityEngine.UI;
 
 namespace Assets.GameLogic.Controllers

@@ -20,6 +20,7 @@ namespace Assets.GameLogic.Scenes
         [SerializeField] private SkiJumpController _skiJumpController;
         [SerializeField] private WindController _windController;
         [SerializeField] private VRButton _startButton;
+        [SerializeField] private ParalaxController _paralaxController;
 
         /// <summary>
         /// Created on first access and bound to the view once; later calls reuse the same model.
@@ -51,6 +52,11 @@ namespace Assets.GameLogic.Scenes
         public VRButton StartButton
         {
             get { return _startButton; }
+        }
+
+        public ParalaxController ParalaxController
+        {
+            get { return _paralaxController; }
         }
     }
 }

@@ -141,6 +141,8 @@ namespace Assets.GameLogic.States.GamePlay
         {
             GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().HideUI<TargetUIViewModel>();
             GamePlayScene.StartButton.gameObject.SetActive(false);
+            // The camera has settled at the player's slot by now, so the layers move from here.
+            GamePlayScene.ParalaxController.SetTargetCamera(HeadCameraService.transform);
             // Starts the ramp animation, which raises the phase events that follow.
             SkiJumpController.StartSkiJump();
             GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<KeepBalanceUIViewModel>();
