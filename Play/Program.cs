@@ -65,10 +65,8 @@ namespace Play
                 case "tilt" when isNumber:
                     Tilt(number);
                     return null;
-                case "click" when Click(words[1]):
-                    return null;
                 case "click":
-                    return "no active button " + words[1] + "\n";
+                    return Click(words[1]) ? null : "no active button " + words[1] + "\n";
             }
             return "cannot do \"" + line + "\": the commands are wait SECONDS, click BUTTON, tilt DEGREES, escape SECONDS\n";
         }

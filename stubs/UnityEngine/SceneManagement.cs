@@ -6,7 +6,6 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
         Additive
     }
 
@@ -27,7 +26,8 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneAt(int index) => Host.Scenes[index];
 
         /// <summary>
-        /// Builds the scene at the start of the next frame; what is created meanwhile belongs to it.
+        /// Builds the scene beside the loaded ones at the start of the next frame; what is created
+        /// meanwhile belongs to it.
         /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
@@ -35,9 +35,6 @@ namespace UnityEngine.SceneManagement
             var operation = new AsyncOperation();
             Host.Loads.Add(() =>
             {
-                if (mode == LoadSceneMode.Single)
-                    foreach (var loaded in Host.Scenes.ToArray())
-                        UnloadSceneAsync(loaded.name);
                 var scene = new Scene(sceneName);
                 Host.Scenes.Add(scene);
                 Host.Build(scene, build);
