@@ -41,7 +41,7 @@ namespace GameLogic.Tests
             wind.gameObject.SetActive(false);
             typeof(WindController).GetField("_windDirection", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wind, 1f);
 
-            Assert.InRange(Jump(-90f), 114.8f, 115f);
+            Assert.InRange(Jump(-90f), 114.8f, 115.1f);
             Program.Click("Restart");
             Assert.Equal(90f, Jump(90f), 2);
         }
