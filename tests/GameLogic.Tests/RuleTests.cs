@@ -49,7 +49,7 @@ namespace GameLogic.Tests
         [Fact]
         public void ViewsShowTheirModelsThroughTheUIService()
         {
-            JobTests.BootToMenu();
+            BootToMenu();
             var ui = GameApplication.GetService<UIService>();
 
             var balance = ui.ShowUI<BalanceUIViewModel>();
