@@ -22,11 +22,11 @@ public class ObjectPlacer : MonoBehaviour
                     continue;
                 }
             
-                var prefap = transform.GetChild(i);
+                var child = transform.GetChild(i);
                 var obj = Instantiate(_objectForPlace).transform;
                 // Parenting without keeping world position, then zeroing local values, aligns the
                 // copy exactly with its slot.
-                obj.transform.SetParent(prefap, false);
+                obj.transform.SetParent(child, false);
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localScale = Vector3.one;
                 obj.transform.localRotation = Quaternion.identity;
@@ -44,12 +44,12 @@ public class ObjectPlacer : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            var prefap = transform.GetChild(i);
+            var child = transform.GetChild(i);
 
             // Iterates backwards because DestroyImmediate removes the child from the list at once.
-            for (int j = prefap.childCount - 1; j >= 0; j--)
+            for (int j = child.childCount - 1; j >= 0; j--)
             {
-                var t = prefap.GetChild(j);
+                var t = child.GetChild(j);
                 DestroyImmediate(t.gameObject);
             }
         }

@@ -19,10 +19,10 @@ namespace Assets.GameLogic.Controllers
         /// Per-frame displacement in world units, not divided by time, so it scales with frame
         /// rate.
         /// </summary>
-        private Vector3 _velosity;
+        private Vector3 _velocity;
         private Vector3 _lastPosition;
 
-        public Vector3 Velosity => _velosity;
+        public Vector3 Velocity => _velocity;
 
         [Range(0f, 1f)]
         public float ParticleForce;
@@ -50,7 +50,7 @@ namespace Assets.GameLogic.Controllers
 
             // Taken before _lastPosition is overwritten below; swapping the order would always
             // give zero.
-            _velosity = curPosition - _lastPosition;
+            _velocity = curPosition - _lastPosition;
 
             // ParticleForce in 0..1 scales up to ParticleMaxSpeed, e.g. 0.5 with 250 gives 125.
             _speedParticles.startSpeed = ParticleForce * GameSettings.Instance.ParticleMaxSpeed;
@@ -58,7 +58,7 @@ namespace Assets.GameLogic.Controllers
                 ParticleForce);
             // Points the particle container opposite to the motion so particles stream past the
             // player.
-            _speedParticleContainer.LookAt(transform.position - _velosity);
+            _speedParticleContainer.LookAt(transform.position - _velocity);
 
             _lastPosition = curPosition;
 

@@ -39,7 +39,7 @@ namespace Assets.GameLogic.Controllers
             float transitionTime = Random.Range(GameSettings.Instance.WindMinTime, GameSettings.Instance.WindMaxTime);
             float time = transitionTime;
             float oldDirection = _windDirection;
-            float newDIrection = Random.Range(-1f, 1f);
+            float newDirection = Random.Range(-1f, 1f);
             // A span of zero or less skips the loop and jumps straight to the target.
             while (time > 0)
             {
@@ -47,11 +47,11 @@ namespace Assets.GameLogic.Controllers
                 // Progress 1 - time/transitionTime runs from 0 to 1, eased by SmoothStep, which
                 // clamps the overshoot of the last frame; with transitionTime 4 and time 1 left,
                 // progress is 0.75.
-                _windDirection = Mathf.Lerp(oldDirection, newDIrection, Mathf.SmoothStep(0, 1, 1 - time / transitionTime));
+                _windDirection = Mathf.Lerp(oldDirection, newDirection, Mathf.SmoothStep(0, 1, 1 - time / transitionTime));
                 yield return 0;
             }
             // Snaps exactly onto the target, so the next span starts from it.
-            _windDirection = newDIrection;
+            _windDirection = newDirection;
             StartCoroutine(ChangeWindDirection());
             yield break;
         }

@@ -87,7 +87,7 @@ namespace Assets.GameLogic.States.GamePlay
             }
 
             // Unsubscribed here so a restart does not add a second handler.
-            GameApplication.GetService<OVRService>().OnShortPress -= OnOnShortPress;
+            GameApplication.GetService<OVRService>().OnShortPress -= OnShortPressBackButton;
         }
 
         public void EnterState()
@@ -118,14 +118,14 @@ namespace Assets.GameLogic.States.GamePlay
             GamePlayScene.StartButton.OnVrClick.AddListener(StartSkiJump);
             GamePlayScene.StartButton.gameObject.SetActive(true);
 
-            GameApplication.GetService<OVRService>().OnShortPress += OnOnShortPress;
+            GameApplication.GetService<OVRService>().OnShortPress += OnShortPressBackButton;
         }
 
         /// <summary>
         /// During a run Escape restarts; before the run starts or after landing it goes to the
         /// menu.
         /// </summary>
-        private void OnOnShortPress()
+        private void OnShortPressBackButton()
         {
             if (_currentSubState != null)
             {

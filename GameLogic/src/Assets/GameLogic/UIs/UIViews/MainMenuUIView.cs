@@ -36,10 +36,10 @@ namespace Assets.GameLogic.UIs.UIViews
         /// </summary>
         private void OnEnable()
         {
-            Subscrube();
+            Subscribe();
         }
 
-        private void Subscrube()
+        private void Subscribe()
         {
             _startButon.OnVrClick.AddListener(() =>
             {
