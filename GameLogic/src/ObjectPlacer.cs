@@ -26,10 +26,10 @@ public class ObjectPlacer : MonoBehaviour
                 var obj = Instantiate(_objectForPlace).transform;
                 // Parenting without keeping world position, then zeroing local values, aligns the
                 // copy exactly with its slot.
-                obj.transform.SetParent(child, false);
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localRotation = Quaternion.identity;
+                obj.SetParent(child, false);
+                obj.localPosition = Vector3.zero;
+                obj.localScale = Vector3.one;
+                obj.localRotation = Quaternion.identity;
                 // Marked static so Unity can batch the copies.
                 obj.gameObject.isStatic = true;
             }

@@ -41,7 +41,6 @@ namespace Assets.GameLogic
                 GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<DevUIViewModel>();
             }
 
-            var sceneService = GameApplication.GetService<SimpleGameCore.Runtime.Services.Scene.SceneService>();
             // The menu loads only once the overlay has fully faded in, so the switch is hidden.
             GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<LoadingUIViewModel>().FadeIn(0.75f, () =>
             {

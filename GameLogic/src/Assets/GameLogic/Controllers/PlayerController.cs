@@ -63,7 +63,7 @@ namespace Assets.GameLogic.Controllers
             _lastPosition = curPosition;
 
             if (_cameraController != null)
-                _cameraController.transform.position = _cameraSlot.transform.position;
+                _cameraController.transform.position = _cameraSlot.position;
 
             // Starts the wind sound silent the first time there is speed, then the line below sets
             // the real volume the same frame.

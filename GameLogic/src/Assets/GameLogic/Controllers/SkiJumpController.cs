@@ -64,8 +64,7 @@ namespace Assets.GameLogic.Controllers
 
         public void StartSkiJump()
         {
-            var animation = GetComponent<Animation>();
-            animation.Play();
+            GetComponent<Animation>().Play();
         }
 
         /// <summary>

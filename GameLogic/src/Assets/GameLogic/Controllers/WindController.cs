@@ -53,7 +53,6 @@ namespace Assets.GameLogic.Controllers
             // Snaps exactly onto the target, so the next span starts from it.
             _windDirection = newDirection;
             StartCoroutine(ChangeWindDirection());
-            yield break;
         }
     }
 }

@@ -33,8 +33,7 @@ namespace Assets.GameLogic.Scenes
             while (time > 0f)
             {
                 time -= Time.deltaTime;
-                float alpha = time/fadeOutTime;
-                _music.volume = alpha*defaultVolume;
+                _music.volume = time / fadeOutTime * defaultVolume;
                 yield return 0;
             }
             // Forces silence, since the last step may leave time slightly negative.

@@ -92,9 +92,7 @@ namespace Assets.GameLogic.Services.HeadCamera
         {
             if (CameraShakeForce > 0f)
             {
-                var shakeRotation = new Vector3(0f, 0f, GetCameraShake());
-                
-                _shakeContainer.localEulerAngles = shakeRotation;
+                _shakeContainer.localEulerAngles = new Vector3(0f, 0f, GetCameraShake());
             }
             else
             {

@@ -158,10 +158,7 @@ namespace Assets.GameLogic.States.GamePlay
                 case SkiJumpPhase.Acceleration:
                     // The balance sub-state runs from acceleration until landing.
                     _currentSubState = new BalanceSubState(this, SkiJumpResultsTypes.AccelerationBalance);
-                    if (_currentSubState != null)
-                    {
-                        _currentSubState.EnterSubState();
-                    }
+                    _currentSubState.EnterSubState();
                     break;
                 case SkiJumpPhase.Landing:
                     if (_currentSubState != null)

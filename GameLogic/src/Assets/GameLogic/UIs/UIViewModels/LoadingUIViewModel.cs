@@ -48,8 +48,7 @@ namespace Assets.GameLogic.UIs.UIViewModels
                 currentTime -= Time.deltaTime;
                 // Progress goes from 0 to 1 as time runs out; with time 1 and 0.25 s elapsed,
                 // progress is 0.25, eased by SmoothStep.
-                var alpha = Mathf.SmoothStep(alphaFrom, alphaTo, 1f - Mathf.Clamp01(currentTime / time));
-                Alpha = alpha;
+                Alpha = Mathf.SmoothStep(alphaFrom, alphaTo, 1f - Mathf.Clamp01(currentTime / time));
                 yield return 0;
             }
 

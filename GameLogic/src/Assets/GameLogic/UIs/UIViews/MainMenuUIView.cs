@@ -143,8 +143,7 @@ namespace Assets.GameLogic.UIs.UIViews
             while (time > 0f)
             {
                 time -= Time.deltaTime;
-                var alpha = time / duration;
-                canvasGroup.alpha = alpha;
+                canvasGroup.alpha = time / duration;
                 yield return 0;
             }
             // Alpha is forced to 0 because the last frame can leave it slightly negative.
@@ -170,8 +169,7 @@ namespace Assets.GameLogic.UIs.UIViews
             while (time > 0f)
             {
                 time -= Time.deltaTime;
-                var alpha = 1f - time / duration;
-                canvasGroup.alpha = alpha;
+                canvasGroup.alpha = 1f - time / duration;
                 yield return 0;
             }
             canvasGroup.alpha = 1f;
