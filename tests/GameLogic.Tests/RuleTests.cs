@@ -14,13 +14,13 @@ using SimpleGameCore.Runtime.Services.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static GameLogic.Tests.JobTests;
+using static GameLogic.Tests.PlayTests;
 using Object = UnityEngine.Object;
 
 namespace GameLogic.Tests
 {
     /// <summary>
-    /// The rules and parts that the jobs rest on.
+    /// The rules and parts that the game rests on.
     /// </summary>
     public class RuleTests
     {

@@ -12,14 +12,14 @@ using Object = UnityEngine.Object;
 namespace GameLogic.Tests
 {
     /// <summary>
-    /// One test a job, run as Play runs the game: boot the Preloader, step frames, click buttons,
-    /// hold Escape and roll the head.
+    /// What the player does, run as Play runs the game: boot the Preloader, step frames, click
+    /// buttons, hold Escape and roll the head.
     /// </summary>
-    public class JobTests
+    public class PlayTests
     {
         private readonly StringWriter _log = new StringWriter();
 
-        public JobTests()
+        public PlayTests()
         {
             Console.SetOut(_log);
         }
