@@ -42,18 +42,18 @@ namespace Assets.GameLogic.Scenes
 
             // The menu is unloaded and the game scene loaded only behind the fully faded-in
             // overlay.
-            GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().ShowUI<LoadingUIViewModel>().FadeIn(0.75f, () =>
+            GameApplication.GetService<UIService>().ShowUI<LoadingUIViewModel>().FadeIn(0.75f, () =>
             {
-                GameApplication.GetService<SimpleGameCore.Runtime.Services.Scene.SceneService>().UnloadScene<LevelSelectionScene>();
-                GameApplication.GetService<SimpleGameCore.Runtime.Services.Scene.SceneService>().LoadScene<GamePlayScene>(scene =>
+                GameApplication.GetService<SceneService>().UnloadScene<LevelSelectionScene>();
+                GameApplication.GetService<SceneService>().LoadScene<GamePlayScene>(scene =>
                 {
                     // GamePlayState reads the game scene in EnterState, so it must be loaded
                     // first.
                     GameApplication.SetState<GamePlayState>();
 
-                    GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().GetUI<LoadingUIViewModel>().FadeOut(0.75f, () =>
+                    GameApplication.GetService<UIService>().GetUI<LoadingUIViewModel>().FadeOut(0.75f, () =>
                     {
-                        GameApplication.GetService<SimpleGameCore.Runtime.Services.UI.UIService>().HideUI<LoadingUIViewModel>();
+                        GameApplication.GetService<UIService>().HideUI<LoadingUIViewModel>();
                     });
                 });
             });

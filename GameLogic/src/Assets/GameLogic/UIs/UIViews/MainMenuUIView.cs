@@ -150,8 +150,8 @@ namespace Assets.GameLogic.UIs.UIViews
             canvasGroup.alpha = 0f;
 
             var oldPosition = canvasGroup.transform.position;
-            // The hidden panel is moved far away, presumably so its buttons cannot be hit by the
-            // VR pointer while invisible.
+            // The hidden panel is moved far away, so its buttons cannot be hit by the VR pointer
+            // while invisible.
             oldPosition.y = 10000f;
             canvasGroup.transform.position = oldPosition;
         }
